@@ -619,25 +619,25 @@ public class Board : PuzzleBase
 						if(pos.x - vMinPos.x < 0)
 						{
 							iRouteNum = m_iRoute[m_iRouteCnt] + m_iPanelRow * iAdd;
-							if(iRouteNum >= m_iPanelMax-m_iPanelRow)
+							if(iHitPanelNum >= m_iPanelMax-m_iPanelRow)
 								bDir = true;
 						}
 						else if(pos.x - vMinPos.x > 0)
 						{
 							iRouteNum = m_iRoute[m_iRouteCnt] - m_iPanelRow * iAdd;
-							if(iRouteNum < m_iPanelRow)
+							if(iHitPanelNum < m_iPanelRow)
 								bDir = true;
 						}
 						else if(pos.y - vMinPos.y < 0)
 						{
 							iRouteNum = m_iRoute[m_iRouteCnt] -1 * iAdd;
-							if(iRouteNum % m_iPanelRow == 0)
+							if(iHitPanelNum % m_iPanelRow == 0)
 								bDir = true;
 						}
 						else if(pos.y - vMinPos.y > 0)
 						{
 							iRouteNum = m_iRoute[m_iRouteCnt] +1 * iAdd;
-							if(iRouteNum % m_iPanelRow == m_iPanelRow-1)
+							if(iHitPanelNum % m_iPanelRow == m_iPanelRow-1)
 								bDir = true;
 						}
 						// 画面外なら、ループ終了
