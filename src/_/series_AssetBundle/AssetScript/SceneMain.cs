@@ -57,6 +57,7 @@ public class SceneMain : SceneBase
 
 	public GameObject m_GObjLine;
 	public GameObject m_GObjPick;
+	private GameObject[] m_GObjMapPanel;    //マップパネルで表示した地形パネル
 	
 	public int m_iClearLevel = 10;
 	
@@ -134,6 +135,222 @@ public class SceneMain : SceneBase
         }
 	}
 	
+	/// <summary>
+	/// Update this instance.
+	/// </summary>
+	void Update()
+	{
+		//2d用の幅と大きさを保存しておく
+		m_iScreenW = Screen.width;
+		m_iScreenH = Screen.height;
+
+		Board board = GameObject.Find("Board").GetComponent<Board>();
+		PlayerMove playerMove = GameObject.Find("Player").GetComponent<PlayerMove>();
+		Player player = GameObject.Find("PlayerMin").GetComponent<Player>();
+		m_LuHP.sText = playerMove.m_iHP.ToString();
+
+		switch (enMainFlow)
+		{
+			case enSCENE_MAIN_FLOW.enINIT:
+				//ゲーム開始ボタンを押されたら
+				if (m_BuGaStart.bFlg)
+				{
+					m_BuGaStart.bShow = false;
+					player.m_bTerrPanel = true;
+					board.SetLevel(m_iLevel);
+					board.SetStratFlg(true);
+					enMainFlow = enSCENE_MAIN_FLOW.enSTANDBY;
+				}
+				break;
+
+			case enSCENE_MAIN_FLOW.enSTANDBY:
+				if (m_bThikTime)
+				{
+					//止まったら地形の処理をして考える時間に戻る
+					if (playerMove.GetTarEnd())
+					{
+						if (playerMove.m_iHP <= 0)
+						{
+							enMainFlow = enSCENE_MAIN_FLOW.enGAMEOVER;
+						}
+						else
+						{
+							board.HitInit();
+							m_bThikTime = false;
+							if (board.GetMapFlg())
+							{
+								enMainFlow = enSCENE_MAIN_FLOW.enLEARN_TIME;
+							}
+							else
+							{
+								enMainFlow = enSCENE_MAIN_FLOW.enTHINK_TIME;
+							}
+						}
+					}
+				}
+				else
+				{
+					//パネルがそろったら考える時間へ
+					m_iPanelMax = board.GetPanelMax();
+					if (m_iPanelMax > 0 && GameObject.FindGameObjectsWithTag("Panel").Length == m_iPanelMax + 2)
+					{
+						board.SetActSwitch(4);
+						m_iGoalTime = board.GetGoalTime();
+						m_iMainTime = m_iGoalTime;
+						m_LuTime.sText = m_iMainTime.ToString();
+						timeleft = 1.0f;
+						enMainFlow = enSCENE_MAIN_FLOW.enTHINK_TIME;
+					}
+				}
+				break;
+
+			case enSCENE_MAIN_FLOW.enLEARN_TIME:
+				//当ると3秒間地形表示
+				if (m_iTimeCnt == 0)
+				{
+					m_GObjMapPanel = System.Array.FindAll(GameObject.FindGameObjectsWithTag("PanelTerr"), g => g.GetComponent<TerrPanel>().m_iActSwitch == 0);
+					foreach (GameObject g in m_GObjMapPanel)
+					{
+						g.GetComponent<TerrPanel>().m_iActSwitch = 1;
+					}
+				}
+				m_iTimeCnt++;
+				if (m_iTimeCnt >= 180)
+				{
+					//表示したものだけ隠す
+					foreach (GameObject g in m_GObjMapPanel)
+					{
+						g.GetComponent<TerrPanel>().m_iActSwitch = 0;
+					}
+					m_iTimeCnt = 0;
+					board.SetMapFlg(false);
+					enMainFlow = enSCENE_MAIN_FLOW.enTHINK_TIME;
+				}
+				break;
+
+			case enSCENE_MAIN_FLOW.enTHINK_TIME:
+				board.Control();
+				m_BuMoStrat.bShow = board.GetMovePoss();
+
+				//1秒ごとに時間を減らす
+				timeleft -= Time.deltaTime;
+				if (timeleft <= 0.0f)
+				{
+					timeleft = 1.0f;
+					m_iMainTime--;
+					m_LuTime.sText = m_iMainTime.ToString();
+					SetAudio(m_SE[(int)MAIN_SE.enSE_CLOCK], false);
+					if (m_iMainTime <= 0)
+					{
+						SetAudio(m_SE[(int)MAIN_SE.enSE_WHISTLE], false);
+						enMainFlow = enSCENE_MAIN_FLOW.enGAMEOVER;
+					}
+				}
+
+				//行動開始ボタンを押されたら
+				if (m_BuMoStrat.bFlg)
+				{
+					m_BuMoStrat.bShow = false;
+					board.MoveInit();
+					playerMove.SetMinAct(1);
+					player.m_enActSw = Player.enMOVETYPE.enACT_RUN;
+					enMainFlow = enSCENE_MAIN_FLOW.enMOVE;
+				}
+				break;
+
+			case enSCENE_MAIN_FLOW.enMOVE:
+				board.PlayerMove();
+				if (board.GetGoalFlg())
+				{
+					enMainFlow = enSCENE_MAIN_FLOW.enGOAL;
+				}
+				else if (m_bThikTime)
+				{
+					//地形に当ったかルートの終わりで止まる
+					player.m_bStopFlg = true;
+					if (board.GetDmgFlg())
+					{
+						player.m_enActSw = Player.enMOVETYPE.enACT_DAMAGE;
+					}
+					enMainFlow = enSCENE_MAIN_FLOW.enSTANDBY;
+				}
+				break;
+
+			case enSCENE_MAIN_FLOW.enGOAL:
+				if (!m_bLevelUpFlg)
+				{
+					m_bLevelUpFlg = true;
+					int iLevelScore = (m_iMainTime + playerMove.m_iHP) * m_iLevel;
+					m_iScore += iLevelScore;
+					m_LuGoal.bShow = true;
+					m_LuResult[(int)RESULT.enRE_LEVEL].sText = "レベル " + m_iLevel;
+					m_LuResult[(int)RESULT.enRE_TIME].sText = "残り時間 " + m_iMainTime;
+					m_LuResult[(int)RESULT.enRE_HP].sText = "HP " + playerMove.m_iHP;
+					m_LuResult[(int)RESULT.enRE_GOAL].sText = "ゴール ○";
+					m_LuResult[(int)RESULT.enRE_SCORE].sText = "スコア " + iLevelScore;
+					for (int i = 0; i < (int)RESULT.enRE_MAX; i++)
+					{
+						m_LuResult[i].bShow = true;
+					}
+					m_LuScorePoint.sText = m_iScore.ToString();
+					m_LuScorePoint.bShow = true;
+					m_BuNextLevel.bShow = true;
+				}
+
+				//次のレベルへボタンを押されたら
+				if (m_BuNextLevel.bFlg)
+				{
+					enMainFlow = enSCENE_MAIN_FLOW.enLEVELUP;
+				}
+				break;
+
+			case enSCENE_MAIN_FLOW.enLEVELUP:
+				m_bLevelUpFlg = false;
+				m_LuGoal.bShow = false;
+				for (int i = 0; i < (int)RESULT.enRE_MAX; i++)
+				{
+					m_LuResult[i].bShow = false;
+				}
+				m_BuNextLevel.bShow = false;
+				DestroyAllObjects("Panel");
+				DestroyAllObjects("PanelTerr");
+				DestroyAllObjects("Line");
+
+				m_iLevel++;
+				m_LuLevel.sText = m_iLevel.ToString();
+				if (m_iLevel > m_iClearLevel)
+				{
+					enMainFlow = enSCENE_MAIN_FLOW.enGAMECLEAR;
+				}
+				else
+				{
+					board.SetLevel(m_iLevel);
+					board.SetStratFlg(true);
+					enMainFlow = enSCENE_MAIN_FLOW.enSTANDBY;
+				}
+				break;
+
+			case enSCENE_MAIN_FLOW.enGAMEOVER:
+			case enSCENE_MAIN_FLOW.enGAMECLEAR:
+				if (!m_bGameOverFlg)
+				{
+					m_bGameOverFlg = true;
+					ScoreSave();
+					m_GObjFade.GetComponent<FadeManager>().fadeColor = Color.black;
+					if (enMainFlow == enSCENE_MAIN_FLOW.enGAMEOVER)
+					{
+						FadeManager.Instance.LoadLevel("GameOver", 1.0f);
+					}
+					else
+					{
+						FadeManager.Instance.LoadLevel("GameClear", 1.0f);
+					}
+				}
+				enMainFlow = enSCENE_MAIN_FLOW.enNULL;
+				break;
+		}
+	}
+
 	/// <summary>
 	/// 拾ったオブジェクトを作成
 	/// </summary>
