@@ -192,7 +192,7 @@ public class SceneMain : SceneBase
 				{
 					//パネルがそろったら考える時間へ
 					m_iPanelMax = board.GetPanelMax();
-					if (m_iPanelMax > 0 && GameObject.FindGameObjectsWithTag("Panel").Length == m_iPanelMax + 2)
+					if (GameObject.FindGameObjectsWithTag("Panel").Length == m_iPanelMax + 2)
 					{
 						board.SetActSwitch(4);
 						m_iGoalTime = board.GetGoalTime();
