@@ -9,16 +9,10 @@ using static PuzzleBase.enTerrPanel;
 // panel row * row - row.
 public class GameMainTests
 {
-	static void Begin()
-	{
-		Game.Start("GameMain");
-		Game.Run("frames 1", "button ゲーム開始", "frames 3");
-	}
-
 	[Fact]
 	public void StartMakesTheLevel1BoardAndTheTimeCountsDownFrom15()
 	{
-		Begin();
+		Game.PlayTo(1);
 		Assert.DoesNotContain("button ゲーム開始", Engine.gui);
 		Assert.Equal(11, GameObject.FindGameObjectsWithTag("Panel").Length);
 		Assert.Equal(new[] { 1, 4 }, Enumerable.Range(0, 9).Where(n => Game.Terrain()[n] == enTerr_Wall));
@@ -32,7 +26,7 @@ public class GameMainTests
 	[Fact]
 	public void ClickingPicksARouteUndoesTheLastPickAndIgnoresOtherPanels()
 	{
-		Begin();
+		Game.PlayTo(1);
 		Game.Click(8);
 		Assert.Equal(enAct_Null, Game.Panel(8).m_enActSwicth);
 		Assert.DoesNotContain("button 行動開始", Engine.gui);
@@ -57,7 +51,7 @@ public class GameMainTests
 	[Fact]
 	public void TheRabbitWalksTheRoutePanelByPanelHopping()
 	{
-		Begin();
+		Game.PlayTo(1);
 		foreach (int n in new[] { 2, 5, 8 })
 			Game.Click(n);
 		Game.Run("button 行動開始", "frames 1");
@@ -82,7 +76,7 @@ public class GameMainTests
 	[Fact]
 	public void TheGoalShowsTheResultsAndTheNextLevelMakesABiggerBoard()
 	{
-		Begin();
+		Game.PlayTo(1);
 		Game.Walk(2, 5, 8, 7, 6, -2);
 		foreach (string s in new[] { "label ゴール！", "label レベル 1", "label 残り時間 15", "label HP 10", "label スコア 25", "label 25" })
 			Assert.Contains(s, Engine.gui);
@@ -112,8 +106,7 @@ public class GameEndTests
 	[Fact]
 	public void TheTimeRunningOutSavesTheScoreAndLoadsGameOver()
 	{
-		Game.Start("GameMain");
-		Game.Run("frames 1", "button ゲーム開始", "frames 3");
+		Game.PlayTo(1);
 		Game.Walk(2, 5, 8, 7, 6, -2);
 		Game.Run("button 次のレベルへ", "frames 3");
 		Assert.Contains("sound SE_Whistle", Game.Run("frames 1300"));
