@@ -106,6 +106,16 @@ public class RabbitTests
 		Assert.Equal(Player.enMOVETYPE.enACT_DEFAULT, rabbit.m_enActSw);
 		Assert.True(rabbit.m_bClearFlg);
 		Assert.Equal("RabbitHappy", Game.Find<MeshRenderer>("Body").material.name);
+
+		// On a flying floor the hops go along -z and land back on the floor, three of them as on the ground.
+		Game.Start("GameClear");
+		Game.Run("frames 2");
+		rabbit = Game.Find<Player>("Player");
+		rabbit.m_bTerrPanel = true;
+		Vector3 start = rabbit.transform.position = new Vector3(1f, 1f, 0f);
+		Game.Run("frames 750");
+		Assert.True(rabbit.m_bClearFlg);
+		Assert.Equal(start, rabbit.transform.position);
 	}
 
 	[Fact]

@@ -266,7 +266,11 @@ public class Player : MonoBehaviour {
 			
 			if(m_iTimeCnt >= 7){
 				m_fSpd[1] -= 0.01f;
-				m_vPPos.y += m_fSpd[1];
+				if(!m_bTerrPanel){
+					m_vPPos.y += m_fSpd[1];
+				} else {
+					m_vPPos.z -= m_fSpd[1];
+				}
 			}
 			
 			if(m_iTimeCnt == 10){
@@ -278,7 +282,11 @@ public class Player : MonoBehaviour {
 		case 5:
 			m_iTimeCnt ++;
 			m_fSpd[1] -= 0.01f;
-			m_vPPos.y += m_fSpd[1];
+			if(!m_bTerrPanel){
+				m_vPPos.y += m_fSpd[1];
+			} else {
+				m_vPPos.z -= m_fSpd[1];
+			}
 			
 			if(m_fSpd[1] <= 0.0f){
 				m_iTimeCnt = 0;
@@ -289,7 +297,11 @@ public class Player : MonoBehaviour {
 		case 6:
 			m_iTimeCnt ++;
 			m_fSpd[1] -= 0.01f;
-			m_vPPos.y += m_fSpd[1];
+			if(!m_bTerrPanel){
+				m_vPPos.y += m_fSpd[1];
+			} else {
+				m_vPPos.z -= m_fSpd[1];
+			}
 			
 			m_fSpd[0] += 0.005f;
 			
@@ -325,9 +337,14 @@ public class Player : MonoBehaviour {
 						m_fSpd[i] = 0.0f;
 					}
 					
-					m_iActCnt = 0;
+					m_iActCnt ++;
 					m_iTimeCnt = 0;
-					m_iActSw = 3;
+					if(m_iActCnt < 3){
+						m_iActSw = 3;
+					}
+					else {
+						m_iActSw = 7;
+					}
 				}
 			}
 			break;
@@ -355,7 +372,11 @@ public class Player : MonoBehaviour {
 					m_fSpd[i] = 0.0f;
 				}
 				
-				m_vPPos.y = m_vGround.y;
+				if(!m_bTerrPanel){
+					m_vPPos.y = m_vGround.y;
+				} else {
+					m_vPPos.z = m_vGround.z;
+				}
 				m_vPRot = m_vPOldRot;
 				m_vPSca = m_vPOldSca;
 				
