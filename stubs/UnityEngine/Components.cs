@@ -26,6 +26,8 @@ namespace UnityEngine
 	public class MeshRenderer : Renderer
 	{
 		public Material material;
+		// Unity's material getter makes the renderer's own copy; the stand-in keeps the one material for both.
+		public Material sharedMaterial { get { return material; } }
 	}
 
 	public class SpriteRenderer : Renderer

@@ -69,6 +69,7 @@ public class TerrPanel : PuzzleBase
             {
                 m_enTerrSwitch = enTerrPanel.enTerr_Normal;
                 m_bResetFlg = false;
+                m_iTimeCnt = 0;
             }
         }
 		//行動切り替え関数を呼ぶ
@@ -161,35 +162,35 @@ public class TerrPanel : PuzzleBase
 		switch (m_enTerrSwitch)
 		{
 			case enTerrPanel.enTerr_Normal:
-                if (GetComponent<MeshRenderer>().material != m_Materials[0])
+                if (GetComponent<MeshRenderer>().sharedMaterial != m_Materials[0])
                 {
 				    GetComponent<MeshRenderer>().material = m_Materials[(int)MaterialName.enMate_Normal];
                 }
                 break;
 			
 			case enTerrPanel.enTerr_Wall:
-                if (GetComponent<MeshRenderer>().material != m_Materials[1])
+                if (GetComponent<MeshRenderer>().sharedMaterial != m_Materials[1])
                 {
 				    GetComponent<MeshRenderer>().material = m_Materials[(int)MaterialName.enMate_Wall];
                 }
                 break;
 			
 			case enTerrPanel.enTerr_HPUp:
-                if (GetComponent<MeshRenderer>().material != m_Materials[2])
+                if (GetComponent<MeshRenderer>().sharedMaterial != m_Materials[2])
                 {
 				    GetComponent<MeshRenderer>().material = m_Materials[(int)MaterialName.enMate_HPUp];
                 }
 				break;
 			
             case enTerrPanel.enTerr_Blow:
-                if (GetComponent<MeshRenderer>().material != m_Materials[3])
+                if (GetComponent<MeshRenderer>().sharedMaterial != m_Materials[3])
                 {
 				    GetComponent<MeshRenderer>().material = m_Materials[(int)MaterialName.enMate_Blow];
                 }
 				break;
 			
 			case enTerrPanel.enTerr_Map:
-                if (GetComponent<MeshRenderer>().material != m_Materials[4])
+                if (GetComponent<MeshRenderer>().sharedMaterial != m_Materials[4])
                 {
 				    GetComponent<MeshRenderer>().material = m_Materials[(int)MaterialName.enMate_Map];
                 }
