@@ -225,11 +225,13 @@ public class TerrainTests
 		Assert.Equal(new[] { 7, 19, 20 }, Game.Shown().Where(n => n >= 0));
 	}
 
+	// Seed 6: at level 6 a row's blow panels fail again after each step back to the row before.
 	// Board's table: 3 x 3 at level 1, 4 x 4 at 2 and 3, 5 x 5 at 4 to 6, 6 x 6 at 7 and 8, 7 x 7 at 9, 8 x 8 at 10.
 	[Theory]
 	[InlineData(1)]
 	[InlineData(2)]
 	[InlineData(3)]
+	[InlineData(6)]
 	public void EveryLevelLeavesAPathAroundWallsAndBlowPanelsToTheGoal(int seed)
 	{
 		int[] rows = { 3, 4, 4, 5, 5, 5, 6, 6, 7, 8 };

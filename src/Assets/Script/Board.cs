@@ -1321,7 +1321,8 @@ public class Board : PuzzleBase
 					if(iTerrs[iSettingCnt] == 0)
 					{
 						bDestinationFlags = true;
-						iChangeCnt = 0;
+						if(iChangeCnt < 10)	// 戻ってやり直している間は配置変更カウントを続ける
+							iChangeCnt = 0;
 						iSettingCnt++;
 					}
 					else
@@ -1385,13 +1386,13 @@ public class Board : PuzzleBase
 									for(int i =iSettingCnt;i < m_iPanelMax;i += m_iPanelRow)
 									{
 										m_enTerr[i] = enTerrStorage[i];
-										if(i + 1 < m_iPanelRow)
+										if(iSettingCnt - 1 >= 0)
 										{
-											m_enTerr[i+1] = enTerrStorage[i+1];
+											m_enTerr[i-1] = enTerrStorage[i-1];
 										}
-										if(i + 2 < m_iPanelRow)
+										if(iSettingCnt - 2 >= 0)
 										{
-											m_enTerr[i+2] = enTerrStorage[i+2];
+											m_enTerr[i-2] = enTerrStorage[i-2];
 										}
 									}
 								}
@@ -1400,11 +1401,11 @@ public class Board : PuzzleBase
 									for(int i =iSettingCnt*m_iPanelRow;i < (iSettingCnt+1) * m_iPanelRow;i++)
 									{
 										m_enTerr[i] = enTerrStorage[i];
-										if(i - m_iPanelRow > 0)
+										if(i - m_iPanelRow >= 0)
 										{
 											m_enTerr[i - m_iPanelRow] = enTerrStorage[i - m_iPanelRow];
 										}
-										if(i - m_iPanelRow * 2 > 0)
+										if(i - m_iPanelRow * 2 >= 0)
 										{
 											m_enTerr[i - m_iPanelRow * 2] = enTerrStorage[i - m_iPanelRow * 2];
 										}
@@ -1446,7 +1447,8 @@ public class Board : PuzzleBase
 						{
 							//配置成功
 							Debug.Log("配置成功");
-							iChangeCnt = 0;
+							if(iChangeCnt < 10)	// 戻ってやり直している間は配置変更カウントを続ける
+								iChangeCnt = 0;
 							iSettingCnt++;
 						}
 					}
