@@ -96,12 +96,12 @@ public class SceneBase : MonoBehaviour
 	{
 		if (!bLoop)
 		{
-			m_AS_SE.GetComponent<AudioSource>().PlayOneShot(AClip);
+			m_AS_SE.PlayOneShot(AClip);
 		}
 		else
 		{
-			m_AS_BGM.GetComponent<AudioSource>().clip = AClip;
-			m_AS_BGM.GetComponent<AudioSource>().Play();
+			m_AS_BGM.clip = AClip;
+			m_AS_BGM.Play();
 		}
 	}
 
