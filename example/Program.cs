@@ -34,7 +34,13 @@ public static class Program
 			case "":
 				break;
 			case "frames":
-				Frames(rest == "" ? 1 : int.Parse(rest));
+				int n = 1;
+				if (rest != "" && !int.TryParse(rest, out n))
+				{
+					Console.WriteLine("frames N: a number");
+					break;
+				}
+				Frames(n);
 				break;
 			case "button":
 				Engine.pressed = rest;
@@ -42,7 +48,12 @@ public static class Program
 				break;
 			case "click":
 				string[] xy = rest.Split(' ');
-				Input.mousePosition = new Vector3(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture), 0f);
+				if (xy.Length < 2 || !float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x) || !float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+				{
+					Console.WriteLine("click X Y: two numbers");
+					break;
+				}
+				Input.mousePosition = new Vector3(x, y, 0f);
 				Input.leftButton = true;
 				Frames(5);
 				Input.leftButton = false;
@@ -50,6 +61,11 @@ public static class Program
 				break;
 			case "send":
 				string[] nm = rest.Split(' ');
+				if (nm.Length < 2)
+				{
+					Console.WriteLine("send NAME METHOD");
+					break;
+				}
 				GameObject g = GameObject.Find(nm[0]);
 				if (g == null || !Engine.Send(g, nm[1]))
 					Console.WriteLine("no " + nm[1] + " on " + nm[0]);
