@@ -61,9 +61,6 @@ public class SceneBase : MonoBehaviour
 		float Rw = m_iScreenW / 100.0f;
 		float Rh = m_iScreenH / 100.0f;
 
-		Vector3 p = (Vector3)Bu.vPos;
-		Vector3 s = (Vector3)Bu.vSize;
-		 
 		if(Bu.bShow)
 		{
 			return GUI.Button(new Rect(Bu.vPos.x * Rw,Bu.vPos.y * Rh, Bu.vSize.x * Rw, Bu.vSize.y * Rh),Bu.sName);
