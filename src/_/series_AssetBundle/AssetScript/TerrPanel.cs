@@ -76,7 +76,7 @@ public class TerrPanel : PuzzleBase
 		switch (m_iActSwitch)
         {
 			case 0:
-			    GetComponent<MeshRenderer>().material = m_Materials[0];
+			    GetComponent<MeshRenderer>().material = m_Materials[(int)MaterialName.enMate_Normal];
                 m_bObjShowFlg = false;
 				
                 break;
@@ -90,7 +90,7 @@ public class TerrPanel : PuzzleBase
 			
 			case 2:
 			    //決定状態
-			    GetComponent<MeshRenderer>().material = m_Materials[0];
+			    GetComponent<MeshRenderer>().material = m_Materials[(int)MaterialName.enMate_Normal];
                 m_bObjShowFlg = false;
 			    break;
         }
@@ -162,35 +162,35 @@ public class TerrPanel : PuzzleBase
 		switch (m_enTerrSwitch)
 		{
 			case enTerrPanel.enTerr_Normal:
-                if (GetComponent<MeshRenderer>().sharedMaterial != m_Materials[0])
+                if (GetComponent<MeshRenderer>().sharedMaterial != m_Materials[(int)MaterialName.enMate_Normal])
                 {
 				    GetComponent<MeshRenderer>().material = m_Materials[(int)MaterialName.enMate_Normal];
                 }
                 break;
 			
 			case enTerrPanel.enTerr_Wall:
-                if (GetComponent<MeshRenderer>().sharedMaterial != m_Materials[1])
+                if (GetComponent<MeshRenderer>().sharedMaterial != m_Materials[(int)MaterialName.enMate_Wall])
                 {
 				    GetComponent<MeshRenderer>().material = m_Materials[(int)MaterialName.enMate_Wall];
                 }
                 break;
 			
 			case enTerrPanel.enTerr_HPUp:
-                if (GetComponent<MeshRenderer>().sharedMaterial != m_Materials[2])
+                if (GetComponent<MeshRenderer>().sharedMaterial != m_Materials[(int)MaterialName.enMate_HPUp])
                 {
 				    GetComponent<MeshRenderer>().material = m_Materials[(int)MaterialName.enMate_HPUp];
                 }
 				break;
 			
             case enTerrPanel.enTerr_Blow:
-                if (GetComponent<MeshRenderer>().sharedMaterial != m_Materials[3])
+                if (GetComponent<MeshRenderer>().sharedMaterial != m_Materials[(int)MaterialName.enMate_Blow])
                 {
 				    GetComponent<MeshRenderer>().material = m_Materials[(int)MaterialName.enMate_Blow];
                 }
 				break;
 			
 			case enTerrPanel.enTerr_Map:
-                if (GetComponent<MeshRenderer>().sharedMaterial != m_Materials[4])
+                if (GetComponent<MeshRenderer>().sharedMaterial != m_Materials[(int)MaterialName.enMate_Map])
                 {
 				    GetComponent<MeshRenderer>().material = m_Materials[(int)MaterialName.enMate_Map];
                 }
