@@ -60,10 +60,9 @@ public class TerrPanel : PuzzleBase
         if (m_bResetFlg)
         {
             m_iTimeCnt++;
-            GameObject y = this.gameObject;
-            foreach (Transform x in y.transform)
+            foreach (Transform child in this.transform)
             {
-                x.GetComponent<TerrObj>().m_bHitFlg = true;
+                child.GetComponent<TerrObj>().m_bHitFlg = true;
             }
             if (m_iTimeCnt >= 60)
             {
@@ -123,9 +122,8 @@ public class TerrPanel : PuzzleBase
 
             if (bSwitch)
 			{
-				GameObject y = this.gameObject;
 				int iCnt = 0;
-                foreach (Transform x in y.transform)
+                foreach (Transform child in this.transform)
                 {
 				    iCnt++;
                 }
@@ -144,12 +142,11 @@ public class TerrPanel : PuzzleBase
         }
         else
         {
-            GameObject x = this.gameObject;
-            foreach (Transform y in x.transform)
+            foreach (Transform child in this.transform)
             {
-                if(y.gameObject.GetComponent<TerrObj>().m_bHitFlg == false)
+                if(child.gameObject.GetComponent<TerrObj>().m_bHitFlg == false)
                 {
-                    Destroy(y.gameObject);
+                    Destroy(child.gameObject);
                 }
             }
         }
