@@ -363,14 +363,14 @@ public class SceneMain : SceneBase
 	{
 	    
 		LineRenderer lr = m_GObjLine.GetComponent<LineRenderer>();
-		(lr).transform.position = vBasePos;
+		lr.transform.position = vBasePos;
 		vPos[0].z = -0.7f;
 		vPos[1].z = -0.7f;
 	    lr.SetWidth(fScale, fScale);
 	    lr.SetVertexCount(2);
 	    lr.SetPosition(0, vPos[0]);
 	    lr.SetPosition(1, vPos[1]);
-	    (lr).tag = "Line";
+	    lr.tag = "Line";
 	    Instantiate(lr);
 	}
 	
